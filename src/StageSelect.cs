@@ -1,0 +1,96 @@
+using UnityEngine;
+
+public class StageSelect : MonoBehaviour {
+
+	private void Start(){
+		
+		int SHOWADS = PlayerPrefs.GetInt("Ads", 1);
+		if(SHOWADS == 1){
+			AdmobMIRETRA adsSystem = (AdmobMIRETRA)GameObject.Find("AdmobMIRETRAObject").GetComponent("AdmobMIRETRA");			
+			adsSystem.showBanner();	
+		}
+		
+		
+		//instantiate 30 levels
+		GameObject root = GameObject.Find("UI Root");
+		for(int i = 1;i <= 3;i++){			
+			// Child "0" is the template; a clone of it is made for each of the ten levels in this
+			// stage.
+			Transform levels = root.transform.FindChild("Stage"+i+"/Table");
+			Transform level = root.transform.FindChild("Stage"+i+"/Table/0");
+			
+			// True once this stage's first unplayed level has been unlocked; later unplayed levels
+			// stay locked.
+			bool foundLock = false;
+			
+			for(int n = 1;n <= 10;n++){
+				// Global level number, e.g. stage 2, button 3 gives 13.
+				int levelID = n + (i - 1) * 10;
+				int level_star = PlayerPrefs.GetInt("Level" + levelID + "Star", 0); 
+				Transform transform = Instantiate(level) as Transform;
+				transform.name = n.ToString();
+				transform.transform.parent = levels.transform;
+				transform.position = new Vector3(0,0,0);
+				transform.localScale = new Vector3(1, 1, 1);
+				
+				transform.FindChild("Label").GetComponent<UILabel>().text = n.ToString();	
+				LoadLevelOnClick lvlClick =(LoadLevelOnClick)transform.GetComponent<LoadLevelOnClick>();
+				lvlClick.level = levelID;
+				
+				transform.gameObject.SetActive(true);
+				
+				if(level_star == 0){	
+					if(levelID == 1){
+						Destroy(transform.FindChild("lock").gameObject);									
+					}
+					
+					// The first level of a stage opens only if the previous stage's last level
+					// (levelID - 1) has stars.
+					if(n == 1){
+						if(PlayerPrefs.GetInt("Level" + (levelID - 1) + "Star", 0) != 0)
+							foundLock = false;
+						else foundLock = true;
+					}
+					if(foundLock == false){
+						Destroy(transform.FindChild("lock").gameObject);					
+						foundLock = true;
+					}
+					else if(levelID != 1) {
+						// Locked levels lose their click and sound handlers so they cannot be
+						// started.
+						Destroy(lvlClick);						
+						Destroy((UIPlaySound)transform.GetComponent<UIPlaySound>());
+					}				
+				}else{
+					Destroy(transform.FindChild("lock").gameObject);
+					// Sprite name is "star" plus the star count, e.g. "star3".
+					transform.FindChild("star").GetComponent<UISprite>().spriteName = "star" + level_star.ToString();
+				}
+			}
+		}		
+	}	
+	
+	private void OnApplicationFocus()
+	{		
+		DisableSystemUI.DisableNavUI();	
+	}
+
+
+	 
+	void Update () 
+	{	
+		if (Application.platform == RuntimePlatform.Android) 
+		{ 		
+			// On Android, Escape is the back button.
+			if (Input.GetKey(KeyCode.Escape)) 
+			{  		
+				if(Application.loadedLevelName == "StageSelect")
+					Application.LoadLevel("TruckSelect");
+				else
+					Application.LoadLevel("StageSelect");
+				
+				return;
+			}	
+		}		
+	}
+}

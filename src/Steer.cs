@@ -50,6 +50,9 @@ public class Steer : MonoBehaviour
 		Sizes s1 = Resize(20m, 42m, 4.5m);
 		yonDegistir = GameObject.Find("Controllers/ChangeDirection").GetComponent<GUITexture>();
 		yonDegistir.pixelInset= new Rect(Screen.width-s1.width-20,gasButton.pixelInset.height+30,s1.width,s1.height);
+		durdur = GameObject.Find("Controllers/Pause").GetComponent<GUITexture>();
+		// The pause menu starts hidden, so it is found through its active parent.
+		durdurMenu = GameObject.Find("UIMenus").transform.Find("PauseMenu").gameObject;
 
 		cont=this.GetComponent<MobileCarController>();
 	}

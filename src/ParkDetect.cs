@@ -181,7 +181,7 @@ public class ParkDetect : MonoBehaviour {
 			
 			// Level 20 loses its Next button, since Next only increments the level number.
 			if(Level == 20) {
-				Destroy(BasariMenu.transform.FindChild("Buttons/Next"));
+				Destroy(BasariMenu.transform.FindChild("Buttons/Next").gameObject);
 			}
 
 			try{

@@ -33,8 +33,8 @@ public static class Program
 	public static void Do(string line)
 	{
 		string[] words = line.Trim().Split(' ');
-		string path(int numbersAfter) => string.Join(" ", words.Skip(1).SkipLast(numbersAfter));
-		float number(int fromEnd) => float.Parse(words[words.Length - fromEnd]);
+		string Rest(int numbersAfter) => string.Join(" ", words.Skip(1).SkipLast(numbersAfter));
+		float Number(int fromEnd) => float.Parse(words[words.Length - fromEnd]);
 		try
 		{
 			switch (words[0])
@@ -42,13 +42,13 @@ public static class Program
 				case "":
 					return;
 				case "click":
-					if ((Engine.clicked = GameObject.Find(path(0))) == null)
-						Console.WriteLine("[click] no active object " + path(0));
+					if ((Engine.clicked = GameObject.Find(Rest(0))) == null)
+						Console.WriteLine("[click] no active object " + Rest(0));
 					else
 						Engine.Frame();
 					return;
 				case "slide":
-					GameObject.Find(path(1)).GetComponent<UISlider>().value = number(1);
+					GameObject.Find(Rest(1)).GetComponent<UISlider>().value = Number(1);
 					break;
 				case "touch":
 					var touch = new Touch { phase = Enum.Parse<TouchPhase>(words[1], true), position = new Vector2(float.Parse(words[2]), float.Parse(words[3])), fingerId = words.Length > 4 ? int.Parse(words[4]) : 0 };
@@ -58,16 +58,16 @@ public static class Program
 					break;
 				case "drag":
 					Input.mouse = true;
-					Input.mouseAxes = new Vector2(number(2), number(1));
+					Input.mouseAxes = new Vector2(Number(2), Number(1));
 					break;
 				case "key":
 					Input.key = Enum.Parse<KeyCode>(words[1], true);
 					break;
 				case "move":
-					Engine.Find(path(3), false).transform.position = new Vector3(number(3), number(2), number(1));
+					Engine.Find(Rest(3), false).transform.position = new Vector3(Number(3), Number(2), Number(1));
 					break;
 				case "wait":
-					for (int i = (int)Math.Round(number(1) / 0.02f); i > 0; i--)
+					for (int i = (int)Math.Round(Number(1) / 0.02f); i > 0; i--)
 						Engine.Frame();
 					return;
 				case "focus":
@@ -77,7 +77,7 @@ public static class Program
 					Application.platform = Enum.Parse<RuntimePlatform>(words[1], true);
 					return;
 				case "show":
-					Show(path(0));
+					Show(Rest(0));
 					return;
 				case "prefs":
 					foreach (var p in PlayerPrefs.values)

@@ -18,6 +18,7 @@ public static class Program
 		string line;
 		while (!Application.quit && (line = Console.ReadLine()) != null)
 			Do(line);
+		PlayerPrefs.Save();
 	}
 
 	// PlayerPrefs persist in prefsFile; with null they stay in memory.

@@ -181,7 +181,8 @@ namespace UnityEngine
 		}
 	}
 
-	// Kept in a file that the start names; a test keeps them in memory.
+	// Kept in a file that the start names, written when the game ends as Unity does on quit; a test
+	// keeps them in memory.
 	public static class PlayerPrefs
 	{
 		internal static SortedDictionary<string, object> values = new SortedDictionary<string, object>();
@@ -196,9 +197,10 @@ namespace UnityEngine
 
 		static T Get<T>(string key, T defaultValue) => values.TryGetValue(key, out object v) && v is T t ? t : defaultValue;
 
-		static void Set(string key, object value)
+		static void Set(string key, object value) => values[key] = value;
+
+		internal static void Save()
 		{
-			values[key] = value;
 			if (file != null)
 				File.WriteAllLines(file, values.Select(p => p.Key + "\t" + p.Value.GetType().Name + "\t" + p.Value));
 		}

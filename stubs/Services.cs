@@ -60,10 +60,11 @@ namespace UnityEngine
 		internal static void Step()
 		{
 			List<Collider> all = Engine.All(true).SelectMany(g => g.components).OfType<Collider>().Where(c => c.enabled).ToList();
+			List<Bounds> boxes = all.Select(c => c.bounds).ToList();
 			var now = new HashSet<(Collider, Collider)>();
 			for (int i = 0; i < all.Count; i++)
 				for (int j = i + 1; j < all.Count; j++)
-					if ((all[i].isTrigger || all[j].isTrigger) && all[i].gameObject != all[j].gameObject && all[i].bounds.Intersects(all[j].bounds))
+					if ((all[i].isTrigger || all[j].isTrigger) && all[i].gameObject != all[j].gameObject && boxes[i].Intersects(boxes[j]))
 						now.Add((all[i], all[j]));
 			foreach (var (a, b) in now)
 			{

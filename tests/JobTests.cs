@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using GooglePlayGames;
 using UnityEngine;
 using Xunit;
@@ -35,12 +36,8 @@ public class JobTests
 	}
 
 	// Level 1: truck at (1005, 0, -1100), trailer 30 ahead, park spot at (970, 0, -1121), 70 s.
-	static void StartLevel(int level, params (string key, object value)[] prefs)
-	{
-		foreach (var p in prefs)
-			PlayerPrefs.values[p.key] = p.value;
-		Load("Game", ("Level", level), ("SelectedTruckName", "Scania"));
-	}
+	static void StartLevel(int level, params (string, object)[] prefs) =>
+		Load("Game", prefs.Append(("Level", level)).Append(("SelectedTruckName", "Scania")).ToArray());
 
 	static GameObject Find(string path) => Engine.Find(path, false);
 	static T Get<T>(string path) => Find(path).GetComponent<T>();

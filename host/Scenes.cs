@@ -72,7 +72,7 @@ static class Scenes
 			Box(truck, V(0, 1.5f, 0), V(2.5f, 3, 7), "Truck");
 			Add<MobileCarController>(truck);
 			Add<CarDynamics>(truck);
-			Add<Steer>(truck, s => s.wheelTexture = (Texture2D)Resources.Load("Texture/wheel"));
+			Add<Steer>(truck);
 			Add<AudioSource>(truck);
 			Add<DashBoard>(truck + "/DashBoard");
 			Box(truck + "/Hitch", V(0, 1, -3.5f), V(1, 1, 1), isTrigger: true);

@@ -28,6 +28,7 @@ public class Steer : MonoBehaviour
 	void Start ()
 	{
 		wheelBeingHeld = false;
+		wheelTexture=Resources.Load("Texture/wheel") as Texture2D;
 		// The wheel is fitted into a box one 2.7th of the screen in each dimension while keeping
 		// the texture's aspect ratio.
 		Sizes s = Resize(wheelTexture.width, wheelTexture.height, 2.7m);
@@ -42,7 +43,6 @@ public class Steer : MonoBehaviour
 		// The tachometer is placed 120 pixels to the right of the wheel's right edge.
 		soldan=s.width+120+(s.width-(s.width-20));
 		transform.Find("DashBoard").GetComponent<DashBoard>().tachoMeterPosition.x=soldan;
-		wheelTexture=Resources.Load("Texture/wheel") as Texture2D;
 
 		GUITexture gasButton = GameObject.Find ("Controllers/Gas").GetComponent<GUITexture>();
 

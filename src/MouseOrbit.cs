@@ -68,12 +68,13 @@ public class MouseOrbit : MonoBehaviour {
 		
 		var rotation = Quaternion.Euler(y, x, 0);
 		RaycastHit hitinfo;
-		// Subtracting the hit distance makes distance only shrink, and it can become negative
-		// because nothing clamps it to distanceMin or distanceMax.
-		if(Physics.Linecast(target.position,transform.position,out hitinfo)){
-			distance=distance-hitinfo.distance;
+		// Something between the target and the camera's place brings the camera up to it for this
+		// call only; distance stays, so the camera goes back out once the view is clear.
+		float clear = distance;
+		if(Physics.Linecast(target.position,rotation * new Vector3(0.0f, 0.0f, -distance) + target.position,out hitinfo)){
+			clear=hitinfo.distance;
 		}
-		var negDistance = new Vector3(0.0f, 0.0f, -distance);
+		var negDistance = new Vector3(0.0f, 0.0f, -clear);
 		var position = rotation * negDistance + target.position;
 		
 		transform.rotation = rotation;
@@ -90,10 +91,11 @@ public class MouseOrbit : MonoBehaviour {
 		
 		var rotation = Quaternion.Euler(y, x, 0);
 		RaycastHit hit;
-		if(Physics.Linecast(target.position,transform.position,out hit)){
-			distance=distance-hit.distance;
+		float clear = distance;
+		if(Physics.Linecast(target.position,rotation * new Vector3(0.0f, 0.0f, -distance) + target.position,out hit)){
+			clear=hit.distance;
 		}
-		var negDistance = new Vector3(0.0f, 0.0f, -distance);
+		var negDistance = new Vector3(0.0f, 0.0f, -clear);
 		var position = rotation * negDistance + target.position;
 		
 		transform.rotation = rotation;

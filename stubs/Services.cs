@@ -49,11 +49,37 @@ namespace UnityEngine
 	{
 		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
-		// Nothing stands between two points: no scene geometry is rebuilt.
+		// The nearest collider box that the line enters; as in Unity, one that holds the start is not hit.
 		public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo)
 		{
 			hitInfo = default;
-			return false;
+			float[] from = { start.x, start.y, start.z }, along = { end.x - start.x, end.y - start.y, end.z - start.z };
+			float nearest = float.MaxValue;
+			foreach (Collider c in Engine.All(true).SelectMany(g => g.components).OfType<Collider>().Where(c => c.enabled))
+			{
+				Bounds b = c.bounds;
+				float[] low = { b.center.x - b.extents.x, b.center.y - b.extents.y, b.center.z - b.extents.z };
+				float[] high = { b.center.x + b.extents.x, b.center.y + b.extents.y, b.center.z + b.extents.z };
+				float enter = float.MinValue, leave = 1;
+				for (int i = 0; i < 3; i++)
+					if (along[i] == 0)
+					{
+						if (from[i] < low[i] || from[i] > high[i])
+							leave = -1;
+					}
+					else
+					{
+						float t1 = (low[i] - from[i]) / along[i], t2 = (high[i] - from[i]) / along[i];
+						enter = Math.Max(enter, Math.Min(t1, t2));
+						leave = Math.Min(leave, Math.Max(t1, t2));
+					}
+				if (enter > 0 && enter <= leave && enter < nearest)
+					nearest = enter;
+			}
+			if (nearest == float.MaxValue)
+				return false;
+			hitInfo.distance = nearest * (float)Math.Sqrt((end - start).sqrMagnitude);
+			return true;
 		}
 
 		// Overlapping boxes, one of them a trigger, get OnTriggerEnter once, then OnTriggerStay, on both sides.

@@ -174,6 +174,12 @@ public class JobTests
 	{
 		Play("click UI Root/Play", "touch began 100 100", "touch moved 110 100");
 		Assert.Equal(24, Find("Main Camera").transform.eulerAngles.y, 2);
+		// A wall in the way brings the camera up to it, and it goes back out once the wall is gone.
+		new GameObject("Wall").AddComponent<BoxCollider>().transform.position = new Vector3(-1.22f, 0, -2.74f);
+		Play("touch moved 110 100", "touch moved 110 100");
+		Assert.Equal(-2.24f, Find("Main Camera").transform.position.z, 2);
+		Play("move Wall 0 0 30", "touch moved 110 100");
+		Assert.Equal(-4.57f, Find("Main Camera").transform.position.z, 2);
 		Play("platform WindowsPlayer", "drag 0.5 0");
 		Assert.Equal(78, Find("Main Camera").transform.eulerAngles.y, 2);
 	}

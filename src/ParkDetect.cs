@@ -100,8 +100,16 @@ public class ParkDetect : MonoBehaviour {
 				aktif = false;
 			}
 			ParkWarning.SetActive(false);
+			yuzde = 0;
 				
 			}
+		}
+	}
+	
+	// Leaving the spot loses the park, so a running two-second check fails.
+	void OnTriggerExit(Collider c) {
+		if(c.tag == "TruckWithTrailer") {
+			yuzde = 0;
 		}
 	}
 	

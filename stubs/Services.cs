@@ -82,7 +82,8 @@ namespace UnityEngine
 			return true;
 		}
 
-		// Overlapping boxes, one of them a trigger, get OnTriggerEnter once, then OnTriggerStay, on both sides.
+		// Overlapping boxes, one of them a trigger, get OnTriggerEnter once, then OnTriggerStay, on both
+		// sides, and OnTriggerExit when they part.
 		internal static void Step()
 		{
 			List<Collider> all = Engine.All(true).SelectMany(g => g.components).OfType<Collider>().Where(c => c.enabled).ToList();
@@ -97,6 +98,11 @@ namespace UnityEngine
 				string message = touching.Contains((a, b)) ? "OnTriggerStay" : "OnTriggerEnter";
 				Engine.SendAll(a.gameObject, message, b);
 				Engine.SendAll(b.gameObject, message, a);
+			}
+			foreach (var (a, b) in touching.Where(p => !now.Contains(p) && all.Contains(p.Item1) && all.Contains(p.Item2)))
+			{
+				Engine.SendAll(a.gameObject, "OnTriggerExit", b);
+				Engine.SendAll(b.gameObject, "OnTriggerExit", a);
 			}
 			touching = now;
 		}

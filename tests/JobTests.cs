@@ -342,6 +342,11 @@ public class JobTests
 		Play("move Trailer 1005 0 -1070", "move Scania 1005 0 -1060.5", "move Trailer 970 0 -1118", "wait 0.04");
 		Assert.Equal("% 91", Label("UI Root/ParkPercentage/Label"));
 		Assert.Equal(0.91f, Get<UIProgressBar>("UI Root/ParkPercentage/Progress").value);
+		// Leaving the spot, or its centre, within the two seconds loses the park.
+		Play("move Trailer 970 0 -1121", "wait 0.04", "move Trailer 990 0 -1160", "wait 2.1");
+		Assert.False(Shown("UI Root/Menus/Success"));
+		Play("move Trailer 970 0 -1121", "wait 0.04", "move Trailer 972 0 -1121", "wait 2.1");
+		Assert.False(Shown("UI Root/Menus/Success"));
 		Play("move Trailer 970 0 -1121", "wait 1.9");
 		Assert.False(Shown("UI Root/Menus/Success"));
 		Play("wait 0.2");

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 /// <summary>
 /// Recolours the selected truck's shared material and saves the colour as "r:g:b" under the truck
@@ -9,7 +10,7 @@ public class ChangeColor : MonoBehaviour {
 	void OnClick () {
 	Material result = Resources.Load("TirMaterial/"+Secim.SelectedTruck, typeof(Material)) as Material;
 		result.SetColor("_Color", clr);
-		PlayerPrefs.SetString(Secim.SelectedTruck+"Color", clr.r+":"+clr.g+":"+ clr.b);
+		PlayerPrefs.SetString(Secim.SelectedTruck+"Color", clr.r.ToString(CultureInfo.InvariantCulture)+":"+clr.g.ToString(CultureInfo.InvariantCulture)+":"+ clr.b.ToString(CultureInfo.InvariantCulture));
 		print(clr.r+":"+clr.g+":"+ clr.b);
 	}
 }

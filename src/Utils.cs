@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 public class Utils : MonoBehaviour {
 	
@@ -8,9 +9,9 @@ public class Utils : MonoBehaviour {
 	/// </summary>
 	public static void ChangeTruckColor(string Truck) {
 		string[] secilen = PlayerPrefs.GetString(Truck+"Color","0.9117647:0:0").Split(':');
-		float r = float.Parse (secilen[0]);
-		float g = float.Parse (secilen[1]);
-		float b = float.Parse (secilen[2]);
+		float r = float.Parse (secilen[0], CultureInfo.InvariantCulture);
+		float g = float.Parse (secilen[1], CultureInfo.InvariantCulture);
+		float b = float.Parse (secilen[2], CultureInfo.InvariantCulture);
 		Material HatMat = Resources.Load("TirMaterial/"+Truck, typeof(Material)) as Material;
 		HatMat.SetColor("_Color", new Color(r,g,b));
 	}

@@ -49,13 +49,15 @@ namespace UnityEngine
 	{
 		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
+		static IEnumerable<Collider> Colliders() => Engine.All(true).SelectMany(g => g.components).OfType<Collider>().Where(c => c.enabled);
+
 		// The nearest collider box that the line enters; as in Unity, one that holds the start is not hit.
 		public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo)
 		{
 			hitInfo = default;
 			float[] from = { start.x, start.y, start.z }, along = { end.x - start.x, end.y - start.y, end.z - start.z };
 			float nearest = float.MaxValue;
-			foreach (Collider c in Engine.All(true).SelectMany(g => g.components).OfType<Collider>().Where(c => c.enabled))
+			foreach (Collider c in Colliders())
 			{
 				Bounds b = c.bounds;
 				float[] low = { b.center.x - b.extents.x, b.center.y - b.extents.y, b.center.z - b.extents.z };
@@ -86,7 +88,7 @@ namespace UnityEngine
 		// sides, and OnTriggerExit when they part.
 		internal static void Step()
 		{
-			List<Collider> all = Engine.All(true).SelectMany(g => g.components).OfType<Collider>().Where(c => c.enabled).ToList();
+			List<Collider> all = Colliders().ToList();
 			List<Bounds> boxes = all.Select(c => c.bounds).ToList();
 			var now = new HashSet<(Collider, Collider)>();
 			for (int i = 0; i < all.Count; i++)

@@ -84,7 +84,7 @@ public class ParkDetect : MonoBehaviour {
 
 					// Percent falls by one per square unit: a 3 unit offset (9 squared) shows 91%,
 					// and past 10 units it goes negative.
-					yuzde = 100-(int)(sqrLen<0?sqrLen-1:sqrLen);
+					yuzde = 100-(int)sqrLen;
 					yuzdeSayi.text = "% " + yuzde;
 					Progress.GetComponent<UIProgressBar>().value = yuzde/100f;
 				}

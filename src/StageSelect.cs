@@ -34,7 +34,7 @@ public class StageSelect : MonoBehaviour {
 				transform.localScale = new Vector3(1, 1, 1);
 				
 				transform.FindChild("Label").GetComponent<UILabel>().text = n.ToString();	
-				LoadLevelOnClick lvlClick =(LoadLevelOnClick)transform.GetComponent<LoadLevelOnClick>();
+				LoadLevelOnClick lvlClick =transform.GetComponent<LoadLevelOnClick>();
 				lvlClick.level = levelID;
 				
 				transform.gameObject.SetActive(true);
@@ -59,7 +59,7 @@ public class StageSelect : MonoBehaviour {
 						// Locked levels lose their click and sound handlers so they cannot be
 						// started.
 						Destroy(lvlClick);						
-						Destroy((UIPlaySound)transform.GetComponent<UIPlaySound>());
+						Destroy(transform.GetComponent<UIPlaySound>());
 					}				
 				}else{
 					Destroy(transform.FindChild("lock").gameObject);

@@ -40,8 +40,7 @@ public class Crash : MonoBehaviour {
 				CrashMenu.SetActive(true);
 			}catch{}
 			try {
-				int adsnumber = PlayerPrefs.GetInt ("Ads", 1);
-				if (adsnumber == 1) {
+				if (PlayerPrefs.GetInt("Ads", 1) == 1) {
 					Utils.ShowAd ();
 				}
 			}

@@ -8,9 +8,8 @@ public class Init : MonoBehaviour
 	void Awake(){
 		AudioListener.volume = PlayerPrefs.GetFloat("Volume", 1);
 		
-		int showAds = PlayerPrefs.GetInt("Ads", 1);
 		// Ad objects are removed in Awake so no Start method can show an ad when ads are off.
-		if(showAds == 0){		
+		if(PlayerPrefs.GetInt("Ads", 1) == 0){		
 			Destroy(GameObject.Find("AdmobMIRETRAObject"));		
 			Destroy(GameObject.Find("AdmobMIRETRAInterstitialObject"));		
 		}

@@ -117,8 +117,7 @@ public class InitGame : MonoBehaviour {
 	
 	void  Start (){
 		//If Advertisement enabled hide banner
-		int adsnumber = PlayerPrefs.GetInt ("Ads", 1);
-		if (adsnumber == 1) {
+		if (PlayerPrefs.GetInt("Ads", 1) == 1) {
 			AdmobVNTIS s = (AdmobVNTIS)GameObject.Find ("AdmobVNTISObject").GetComponent ("AdmobVNTIS");
 			s.hideBanner ();
 		}

@@ -148,8 +148,7 @@ public class ParkDetect : MonoBehaviour {
 			}
 			
 			try {
-				int adsnumber = PlayerPrefs.GetInt ("Ads", 1);
-				if (adsnumber == 1) {
+				if (PlayerPrefs.GetInt("Ads", 1) == 1) {
 					Utils.ShowAd ();
 
 				}}

@@ -23,8 +23,7 @@ public class Secim : MonoBehaviour {
 	string[] trucks;
 
 	void Start () {
-		int AdsC = PlayerPrefs.GetInt("Ads", 1); 
-		if(AdsC == 1){
+		if(PlayerPrefs.GetInt("Ads", 1) == 1){
 			
 			AdmobVNTIS yourAdScript = (AdmobVNTIS)GameObject.Find("AdmobVNTISObject").GetComponent("AdmobVNTIS");
 			yourAdScript.hideBanner();

@@ -4,8 +4,7 @@ public class StageSelect : MonoBehaviour {
 
 	private void Start(){
 		
-		int SHOWADS = PlayerPrefs.GetInt("Ads", 1);
-		if(SHOWADS == 1){
+		if(PlayerPrefs.GetInt("Ads", 1) == 1){
 			AdmobMIRETRA adsSystem = (AdmobMIRETRA)GameObject.Find("AdmobMIRETRAObject").GetComponent("AdmobMIRETRA");			
 			adsSystem.showBanner();	
 		}

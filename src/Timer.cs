@@ -61,8 +61,7 @@ public class Timer : MonoBehaviour
 				timer=orjTimer;
 
 				try{
-					int AdsC = PlayerPrefs.GetInt("Ads", 1); 
-					if(AdsC == 1){
+					if(PlayerPrefs.GetInt("Ads", 1) == 1){
 						
 						Utils.ShowAd();
 						

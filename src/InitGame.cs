@@ -14,16 +14,16 @@ public class InitGame : MonoBehaviour {
 		// Levels 1 to 10 use the Training map, 11 to 20 and the tutorial level -1 use Sehir, and
 		// 21 to 30 use Terrain.
 		if (Level > 0 && Level <= 10) {
-			UnityEngine.Object prefabs = Instantiate(Resources.Load("Map/Training"), new Vector3(1007.887f, -0.1157436f, -1108.159f), new Quaternion(0,0,0,0));
-			prefabs.name="Training";
+			UnityEngine.Object map = Instantiate(Resources.Load("Map/Training"), new Vector3(1007.887f, -0.1157436f, -1108.159f), new Quaternion(0,0,0,0));
+			map.name="Training";
 		}
 		else if ((Level >10 && Level <= 20) || Level==-1) {
-			UnityEngine.Object prefabs = Instantiate(Resources.Load("Map/Sehir"), new Vector3(-262.6966f, 0f, -899.1019f), new Quaternion(0,0,0,0));
-			prefabs.name="Sehir";
+			UnityEngine.Object map = Instantiate(Resources.Load("Map/Sehir"), new Vector3(-262.6966f, 0f, -899.1019f), new Quaternion(0,0,0,0));
+			map.name="Sehir";
 		}
 		else if (Level > 20 && Level <= 30) {
-			UnityEngine.Object prefabs = Instantiate(Resources.Load("Map/Terrain"), new Vector3(-262.6966f, -10f, -899.1019f), new Quaternion(0,0,0,0));
-			prefabs.name="Terrain";
+			UnityEngine.Object map = Instantiate(Resources.Load("Map/Terrain"), new Vector3(-262.6966f, -10f, -899.1019f), new Quaternion(0,0,0,0));
+			map.name="Terrain";
 		}
 		
 		// Line 0 holds the truck, line 1 the trailer and line 2 the park spot, each as
@@ -94,8 +94,8 @@ public class InitGame : MonoBehaviour {
 			// the first index.
 			for(int i = 4; i <= levelObjects.Length-1; i++)
 			{
-				string[] aanObjeciek = levelObjects[i].Split(':');
-				UnityEngine.Object prefabs = Instantiate (Resources.Load(aanObjeciek[0]), new Vector3(float.Parse(aanObjeciek[1]), float.Parse(aanObjeciek[2]), float.Parse(aanObjeciek[3])), Quaternion.Euler(new Vector3(float.Parse(aanObjeciek[4]), float.Parse(aanObjeciek[5]), float.Parse(aanObjeciek[6]))));
+				string[] objectInformation = levelObjects[i].Split(':');
+				Instantiate (Resources.Load(objectInformation[0]), new Vector3(float.Parse(objectInformation[1]), float.Parse(objectInformation[2]), float.Parse(objectInformation[3])), Quaternion.Euler(new Vector3(float.Parse(objectInformation[4]), float.Parse(objectInformation[5]), float.Parse(objectInformation[6]))));
 			}
 		}
 		

@@ -62,7 +62,7 @@ public class Buttons : MonoBehaviour {
 		}else if(Button == "camera") {
 			
 			Camera cam = GameObject.FindGameObjectWithTag ("MainCamera").GetComponent <Camera> ();
-			CarCamerasController cam2 = GameObject.FindGameObjectWithTag ("MainCamera").GetComponent <CarCamerasController> ();
+			CarCamerasController camController = GameObject.FindGameObjectWithTag ("MainCamera").GetComponent <CarCamerasController> ();
 			
 			
 			i++;
@@ -70,7 +70,7 @@ public class Buttons : MonoBehaviour {
 			if (i == 3) {
 				i = 0;
 			}	
-			cam2.SetCamera (i, GameObject.FindWithTag ("Truck").transform,false);
+			camController.SetCamera (i, GameObject.FindWithTag ("Truck").transform,false);
 			
 			PlayerPrefs.SetInt ("Camera", i);
 			

@@ -40,17 +40,17 @@ public class BuyTruck : MonoBehaviour {
 						// bought.
 						if(PlayerPrefs.GetInt("Signed", 0)==1 && PlayerPrefs.GetInt("unlockTruckAch", 0)==0)
 						{
-							bool ach1 = true;
+							bool allBought = true;
 							foreach(string s2 in trucks)
 							{
 								
 								string name = s2.Split('/')[0];
 								if(PlayerPrefs.GetString("Buy"+name,"false")!="true")
 								{
-									ach1=false;
+									allBought=false;
 								}
 							}
-							if(ach1)
+							if(allBought)
 							{
 								if(Social.localUser.authenticated){
 									Social.ReportProgress("YOUR_ACHIEVEMENT_ID", 200, (bool sc) =>{

@@ -10,8 +10,8 @@ public class Crash : MonoBehaviour {
 		// Falls back to the Crash child of "UI Root/Menus" when no menu was assigned in the
 		// inspector.
 		if(CrashMenu == null) {
-			GameObject TitleBar = GameObject.Find("UI Root/Menus");
-			CrashMenu = TitleBar.transform.FindChild("Crash").gameObject;
+			GameObject Menus = GameObject.Find("UI Root/Menus");
+			CrashMenu = Menus.transform.FindChild("Crash").gameObject;
 		}
 		
 	}

@@ -129,14 +129,14 @@ public class InitGame : MonoBehaviour {
 		if (islem != -1) {
 			
 			Camera cam = GameObject.FindGameObjectWithTag ("MainCamera").GetComponent <Camera> ();
-			CarCamerasController cam2 = GameObject.FindGameObjectWithTag ("MainCamera").GetComponent <CarCamerasController> ();
+			CarCamerasController camController = GameObject.FindGameObjectWithTag ("MainCamera").GetComponent <CarCamerasController> ();
 			
 			if (islem == 3) {
 				// Camera mode 3 is mapped to 0, matching the three-mode cycle of the camera
 				// button.
 				islem = 0;
 			}
-			cam2.SetCamera (islem, GameObject.FindWithTag ("Truck").transform, false);
+			camController.SetCamera (islem, GameObject.FindWithTag ("Truck").transform, false);
 			
 			// Mode 1 uses a wider 75 degree field of view; every other mode uses 60.
 			if (islem == 1) {

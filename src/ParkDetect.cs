@@ -130,10 +130,10 @@ public class ParkDetect : MonoBehaviour {
 			float Sure=0;
 			float KalanSure=0;
 			
-			GameObject Timer = GameObject.Find("UI Root/Timer");
+			GameObject timerOb = GameObject.Find("UI Root/Timer");
 			
-			Sure = Timer.GetComponent<Timer>().orjTimer;
-			KalanSure = Timer.GetComponent<Timer>().timer;
+			Sure = timerOb.GetComponent<Timer>().orjTimer;
+			KalanSure = timerOb.GetComponent<Timer>().timer;
 			
 			GameObject Buttons = GameObject.Find("UI Root/Buttons");
 			Buttons.SetActive(false);
@@ -183,7 +183,7 @@ public class ParkDetect : MonoBehaviour {
 				BasariMenu.transform.FindChild("Buttons/coins").GetComponent<UILabel>().text = "+500";
 			}
 			
-			Timer.SetActive(false);
+			timerOb.SetActive(false);
 			BasariMenu.SetActive(true);
 			
 			// Level 20 loses its Next button, since Next only increments the level number.

@@ -100,8 +100,8 @@ public class Secim : MonoBehaviour {
 			PlayerPrefs.SetInt ("Coins", 1000);
 			coins = 1000;
 		}
-		GameObject aa = GameObject.Find("UI Root/Coins/Label");
-		UILabel lb = aa.GetComponent<UILabel>();
+		GameObject coinOB = GameObject.Find("UI Root/Coins/Label");
+		UILabel lb = coinOB.GetComponent<UILabel>();
 		lb.text=coins.ToString();
 		
 	}
@@ -162,7 +162,6 @@ public class Secim : MonoBehaviour {
 			// This assumes the file's line order matches the Trucks list, which holds because both
 			// are built from the same lines.
 			string[] ss = trucks[currentIndex].Split('/');
-			string name = ss[0];
 			int cost = int.Parse(ss[1]);
 			bool isBuied = bool.Parse(PlayerPrefs.GetString("Buy"+SelectedTruck, "false"));
 			if(isBuied)

@@ -47,8 +47,8 @@ public class Timer : MonoBehaviour
 			} else {
 				GameObject timerOb = GameObject.Find ("UI Root/Timer");
 				timerOb.SetActive (false);
-				GameObject ct = GameObject.Find ("UI Root/Buttons");
-				ct.SetActive (false);
+				GameObject buttons = GameObject.Find ("UI Root/Buttons");
+				buttons.SetActive (false);
 				Camera camera = GameObject.FindGameObjectWithTag ("MainCamera").GetComponent<Camera> ();
 				camera.cullingMask &= ~(1 << LayerMask.NameToLayer ("UI"));
 				timeIsUpMenu.SetActive (true);

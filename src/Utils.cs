@@ -12,8 +12,8 @@ public class Utils : MonoBehaviour {
 		float r = float.Parse (secilen[0], CultureInfo.InvariantCulture);
 		float g = float.Parse (secilen[1], CultureInfo.InvariantCulture);
 		float b = float.Parse (secilen[2], CultureInfo.InvariantCulture);
-		Material HatMat = Resources.Load("TirMaterial/"+Truck, typeof(Material)) as Material;
-		HatMat.SetColor("_Color", new Color(r,g,b));
+		Material truckMaterial = Resources.Load("TirMaterial/"+Truck, typeof(Material)) as Material;
+		truckMaterial.SetColor("_Color", new Color(r,g,b));
 	}
 
 	public static void ShowAd ()

@@ -26,21 +26,21 @@ public class StageSelect : MonoBehaviour {
 				// Global level number, e.g. stage 2, button 3 gives 13.
 				int levelID = n + (i - 1) * 10;
 				int level_star = PlayerPrefs.GetInt("Level" + levelID + "Star", 0); 
-				Transform transform = Instantiate(level) as Transform;
-				transform.name = n.ToString();
-				transform.transform.parent = levels.transform;
-				transform.position = new Vector3(0,0,0);
-				transform.localScale = new Vector3(1, 1, 1);
+				Transform levelButton = Instantiate(level) as Transform;
+				levelButton.name = n.ToString();
+				levelButton.parent = levels;
+				levelButton.position = new Vector3(0,0,0);
+				levelButton.localScale = new Vector3(1, 1, 1);
 				
-				transform.FindChild("Label").GetComponent<UILabel>().text = n.ToString();	
-				LoadLevelOnClick lvlClick =transform.GetComponent<LoadLevelOnClick>();
+				levelButton.FindChild("Label").GetComponent<UILabel>().text = n.ToString();	
+				LoadLevelOnClick lvlClick =levelButton.GetComponent<LoadLevelOnClick>();
 				lvlClick.level = levelID;
 				
-				transform.gameObject.SetActive(true);
+				levelButton.gameObject.SetActive(true);
 				
 				if(level_star == 0){	
 					if(levelID == 1){
-						Destroy(transform.FindChild("lock").gameObject);									
+						Destroy(levelButton.FindChild("lock").gameObject);									
 					}
 					
 					// The first level of a stage opens only if the previous stage's last level
@@ -51,19 +51,19 @@ public class StageSelect : MonoBehaviour {
 						else foundLock = true;
 					}
 					if(foundLock == false){
-						Destroy(transform.FindChild("lock").gameObject);					
+						Destroy(levelButton.FindChild("lock").gameObject);					
 						foundLock = true;
 					}
 					else if(levelID != 1) {
 						// Locked levels lose their click and sound handlers so they cannot be
 						// started.
 						Destroy(lvlClick);						
-						Destroy(transform.GetComponent<UIPlaySound>());
+						Destroy(levelButton.GetComponent<UIPlaySound>());
 					}				
 				}else{
-					Destroy(transform.FindChild("lock").gameObject);
+					Destroy(levelButton.FindChild("lock").gameObject);
 					// Sprite name is "star" plus the star count, e.g. "star3".
-					transform.FindChild("star").GetComponent<UISprite>().spriteName = "star" + level_star.ToString();
+					levelButton.FindChild("star").GetComponent<UISprite>().spriteName = "star" + level_star.ToString();
 				}
 			}
 		}		

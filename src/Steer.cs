@@ -123,7 +123,7 @@ public class Steer : MonoBehaviour
 					// pause menu is shown.
 					camera.cullingMask &= ~(1 << LayerMask.NameToLayer("Ignore Camera"));
 					durdurMenu.SetActive(true);
-					GameObject.Find("UIMenus/Camera").gameObject.GetComponent<TweenRotation>().enabled = true;
+					GameObject.Find("UIMenus/Camera").GetComponent<TweenRotation>().enabled = true;
 					// Zero time scale freezes the game; OnGUI then stops drawing the wheel because
 					// deltaTime is zero.
 					Time.timeScale=0;

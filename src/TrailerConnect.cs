@@ -39,7 +39,7 @@ public class TrailerConnect : MonoBehaviour
 		 truck.AddComponent<CharacterJoint>().connectedBody = trailer.GetComponent<Rigidbody>();
 			// The trigger destroys itself so the joint is added just once.
 			Destroy(gameObject);
-			GameObject.Find("ParkSpot/Waypoint").gameObject.GetComponent<Waypoint>().DisplayStyle=Waypoint.Display.Normal;
+			GameObject.Find("ParkSpot/Waypoint").GetComponent<Waypoint>().DisplayStyle=Waypoint.Display.Normal;
 			Destroy(GameObject.Find("Trailer/Waypoint"));
 		}
 	}
